@@ -544,9 +544,9 @@ namespace cs_public_module
             string sExe = Application.ExecutablePath;
 			
 			
-			// Cutting at the last backslash leaves the folder; the short cast limits the index to
-			// 32767 characters.
-			short i = (short)sExe.LastIndexOf ("\\");
+			// Cutting at the last directory separator leaves the folder; the short cast limits the
+			// index to 32767 characters.
+			short i = (short)sExe.LastIndexOf (Path.DirectorySeparatorChar);
 
 			sExe = sExe.Substring(0 , i);
 			sExe = sExe  + "\\";
