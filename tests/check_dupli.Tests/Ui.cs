@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace check_dupli.Tests
+{
+	/// <summary>
+	/// Drives the program's modal windows: every window that opens while an action runs is handed
+	/// to a callback, then closed, as a user would close it.
+	/// </summary>
+	internal static class Ui
+	{
+		public static void Drive(Action action, Action<Form> onOpen)
+		{
+			HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form frm in Application.OpenForms.Cast<Form>().ToList())
+				{
+					if (!seen.Add(frm)) continue;
+					onOpen(frm);
+					frm.Close();
+				}
+			};
+			timer.Start();
+			try { action(); }
+			finally { timer.Dispose(); }
+		}
+
+		/// <summary>The text of a Mono message box window, or null for any other window.</summary>
+		public static string MessageText(Form frm)
+		{
+			FieldInfo field = frm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+			return field == null ? null : (string)field.GetValue(frm);
+		}
+
+		/// <summary>The messages shown while the action runs.</summary>
+		public static List<string> Messages(Action action)
+		{
+			List<string> messages = new List<string>();
+			Drive(action, frm => messages.Add(MessageText(frm)));
+			return messages;
+		}
+
+		/// <summary>A shown main window, as the program starts it.</summary>
+		public static frmMain Main()
+		{
+			frmMain main = new frmMain();
+			main.Show();
+			return main;
+		}
+
+		public static void Click(Form frm, params string[] path)
+		{
+			ToolStripItemCollection items = ((MenuStrip)frm.Controls["menuStrip1"]).Items;
+			for (int i = 0; i < path.Length - 1; i++) items = ((ToolStripMenuItem)items[path[i]]).DropDownItems;
+			items[path[path.Length - 1]].PerformClick();
+		}
+
+		public static string TempFolder()
+		{
+			string sFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(sFolder);
+			return sFolder;
+		}
+
+		public static string Settings
+		{
+			get { return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Checkdupli/"; }
+		}
+	}
+}
