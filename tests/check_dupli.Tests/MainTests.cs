@@ -63,7 +63,7 @@ namespace check_dupli.Tests
 		public void Restore_default_options_copies_the_xml_files_of_the_working_folder()
 		{
 			string sFolder = Ui.TempFolder();
-			File.WriteAllText(sFolder + "/dupli_ini.xml", "default");
+			File.WriteAllText(sFolder + "/other.xml", "<other/>");
 			string sWorking = Directory.GetCurrentDirectory();
 			using (frmMain main = Ui.Main())
 			{
@@ -74,7 +74,7 @@ namespace check_dupli.Tests
 				}
 				finally { Directory.SetCurrentDirectory(sWorking); }
 
-				Assert.Equal("default", File.ReadAllText(Ui.Settings + "dupli_ini.xml"));
+				Assert.Equal("<other/>", File.ReadAllText(Ui.Settings + "other.xml"));
 			}
 		}
 	}

@@ -26,7 +26,8 @@ namespace check_dupli.Tests
 				{
 					if (!seen.Add(frm)) continue;
 					onOpen(frm);
-					frm.Close();
+					// Closed after the tick, so that a window opened on closing gets ticks too.
+					frm.BeginInvoke(new Action(frm.Close));
 				}
 			};
 			timer.Start();
