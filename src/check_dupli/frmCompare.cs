@@ -597,10 +597,12 @@ namespace check_dupli
             this.toolStripMenuDelete.Name = "toolStripMenuDelete";
             this.toolStripMenuDelete.Size = new System.Drawing.Size(144, 22);
             this.toolStripMenuDelete.Text = "Delete file";
+            this.toolStripMenuDelete.Click += new System.EventHandler(this.toolStripMenuDelete_Click);
             // folderToolStripMenuItem
             this.folderToolStripMenuItem.Name = "folderToolStripMenuItem";
             this.folderToolStripMenuItem.Size = new System.Drawing.Size(144, 22);
             this.folderToolStripMenuItem.Text = "Go to Folder";
+            this.folderToolStripMenuItem.Click += new System.EventHandler(this.folderToolStripMenuItem_Click);
 
             // frmCompare
             base.AcceptButton = this.btnCompare;
@@ -899,7 +901,7 @@ namespace check_dupli
                     // are shown. The file goes to the recycle bin. If the user cancels, this
                     // overload throws, so the catch below shows the message and every field keeps
                     // its value.
-                    computer.FileSystem.DeleteFile(this.myFileA.FullName, this.bDelConfirm ? Microsoft.VisualBasic.FileIO.UIOption.AllDialogs : Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin);
+                    Microsoft.VisualBasic.FileIO.FileSystem.DeleteFile(this.myFileA.FullName, this.bDelConfirm ? Microsoft.VisualBasic.FileIO.UIOption.AllDialogs : Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin);
                     this.myFileA = null;
                     // Clearing the path and saving it keeps a deleted file from being reloaded at
                     // the next start.
@@ -931,7 +933,7 @@ namespace check_dupli
                 {
                     // Same rules as for file A: confirmation depends on bDelConfirm, the file goes
                     // to the recycle bin, and a cancel or error is caught and shown.
-                    computer.FileSystem.DeleteFile(this.myFileB.FullName, this.bDelConfirm ? Microsoft.VisualBasic.FileIO.UIOption.AllDialogs : Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin);
+                    Microsoft.VisualBasic.FileIO.FileSystem.DeleteFile(this.myFileB.FullName, this.bDelConfirm ? Microsoft.VisualBasic.FileIO.UIOption.AllDialogs : Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin);
                     this.myFileB = null;
                     this.s_FileTarget = "";
                     this.txtModifB.Text = "";
@@ -948,6 +950,27 @@ namespace check_dupli
                         MessageBox.Show((exception.GetType()) + " : " + exception.Message, GetError("003"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                 }
+            }
+        }
+
+        private void toolStripMenuDelete_Click(object sender, EventArgs e)
+        {
+            // The menu serves both name boxes: the one that opened it tells which file to delete.
+            if (this.contextMenuStrip1.SourceControl == this.txtNomA) DeleteFileA(); else DeleteFileB();
+        }
+
+        private void folderToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            FileInfo fInfo = (this.contextMenuStrip1.SourceControl == this.txtNomA) ? this.myFileA : this.myFileB;
+            if (fInfo == null) return;
+            try
+            {
+                // Starting a folder path opens it in the shell rather than running anything.
+                System.Diagnostics.Process.Start(fInfo.DirectoryName);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, GetError("003"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 

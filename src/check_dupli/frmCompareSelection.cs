@@ -241,8 +241,8 @@ namespace check_dupli
             try
             {
                 if(bDelConfirm)              
-                     MyComputer.FileSystem.DeleteFile(fInfo.FullName, Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin);               
-                else MyComputer.FileSystem.DeleteFile(fInfo.FullName, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin);           
+                     Microsoft.VisualBasic.FileIO.FileSystem.DeleteFile(fInfo.FullName, Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin);               
+                else Microsoft.VisualBasic.FileIO.FileSystem.DeleteFile(fInfo.FullName, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin);           
                 // The row is removed only after DeleteFile returns. A failed delete jumps to a
                 // catch block and keeps the row.
                 this.listView1.SelectedItems[0].Remove();
@@ -696,9 +696,9 @@ namespace check_dupli
             if (sPath==String.Empty) return;
             try
             {
-                // With no backslash in the path, position is -1 and Substring throws. The catch
-                // block shows that exception.
-                int position = sPath.LastIndexOf("\\");
+                // With no directory separator in the path, position is -1 and Substring throws.
+                // The catch block shows that exception.
+                int position = sPath.LastIndexOf(Path.DirectorySeparatorChar);
                 sPath = sPath.Substring(0, position);
                 // Starting a folder path opens it in the shell rather than running anything.
                 System.Diagnostics.Process.Start(sPath);

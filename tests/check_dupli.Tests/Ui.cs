@@ -19,20 +19,29 @@ namespace check_dupli.Tests
 		public static void Drive(Action action, Action<Form> onOpen)
 		{
 			HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+			Exception failure = null;
+			Action<Form> handle = frm =>
+			{
+				try { onOpen(frm); }
+				catch (Exception ex) { failure = failure ?? ex; }
+				finally { frm.Close(); }
+			};
 			Timer timer = new Timer { Interval = 100 };
 			timer.Tick += (s, e) =>
 			{
 				foreach (Form frm in Application.OpenForms.Cast<Form>().ToList())
 				{
 					if (!seen.Add(frm)) continue;
-					onOpen(frm);
-					// Closed after the tick, so that a window opened on closing gets ticks too.
-					frm.BeginInvoke(new Action(frm.Close));
+					// A message box is closed at once; another window after the tick, so that the
+					// ticks go on for a window that it opens meanwhile.
+					if (MessageText(frm) != null) handle(frm);
+					else frm.BeginInvoke(handle, frm);
 				}
 			};
 			timer.Start();
 			try { action(); }
 			finally { timer.Dispose(); }
+			if (failure != null) throw new Exception("A window failed: " + failure.Message, failure);
 		}
 
 		/// <summary>The text of a Mono message box window, or null for any other window.</summary>

@@ -1,0 +1,81 @@
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace check_dupli.Tests
+{
+	public class DeleteTests
+	{
+		private static Control Find(Form frm, string sName)
+		{
+			return frm.Controls.Find(sName, true)[0];
+		}
+
+		[Fact]
+		public void Compare_selection_deletes_the_selected_file_and_its_row()
+		{
+			string sFolder = Ui.TempFolder();
+			Directory.CreateDirectory(sFolder + "/one");
+			File.WriteAllText(sFolder + "/a.txt", "a");
+			File.WriteAllText(sFolder + "/one/a.txt", "a");
+			string sDeleted = null, sStatus = null;
+			int iRows = -1;
+
+			using (frmMain main = Ui.Main())
+			{
+				main.SearchDuplicates(sFolder);
+				Ui.Drive(() => Ui.Click(main, "mnuCompareSelection"), frm =>
+				{
+					ListView lv = (ListView)Find(frm, "listView1");
+					lv.Items[0].Selected = true;
+					sDeleted = lv.Items[0].Text;
+					((Button)Find(frm, "btnDelete")).PerformClick();
+					iRows = lv.Items.Count;
+					sStatus = ((StatusStrip)Find(frm, "statusStrip1")).Items[0].Text;
+				});
+			}
+
+			Assert.False(File.Exists(sDeleted));
+			Assert.Equal(1, iRows);
+			Assert.Equal("Deleted : " + sDeleted, sStatus);
+		}
+
+		[Fact]
+		public void Compare_window_deletes_file_A_with_its_button_and_file_B_from_its_name_box_menu()
+		{
+			string sFolder = Ui.TempFolder();
+			File.WriteAllText(sFolder + "/a.txt", "a");
+			File.WriteAllText(sFolder + "/b.txt", "b");
+			// The two files as the window keeps them from an earlier choice.
+			using (frmCompare frmChoice = new frmCompare())
+			{
+				frmChoice.s_FileSource = sFolder + "/a.txt";
+				frmChoice.s_FileTarget = sFolder + "/b.txt";
+				frmChoice.UpdateIniFile();
+			}
+			string sNameA = null, sLengthA = null, sNameB = null;
+
+			using (frmMain main = Ui.Main())
+			{
+				Ui.Drive(() => Ui.Click(main, "mnuCompare"), frm =>
+				{
+					((Button)Find(frm, "btnDeleteA")).PerformClick();
+					sNameA = Find(frm, "txtNomA").Text;
+					sLengthA = Find(frm, "txtLongA").Text;
+					sNameB = Find(frm, "txtNomB").Text;
+
+					TextBox txtNomB = (TextBox)Find(frm, "txtNomB");
+					txtNomB.ContextMenuStrip.Show(txtNomB, Point.Empty);
+					txtNomB.ContextMenuStrip.Items["toolStripMenuDelete"].PerformClick();
+				});
+			}
+
+			Assert.False(File.Exists(sFolder + "/a.txt"));
+			Assert.Equal("", sNameA);
+			Assert.Equal("", sLengthA);
+			Assert.Equal("b.txt", sNameB);
+			Assert.False(File.Exists(sFolder + "/b.txt"));
+		}
+	}
+}
