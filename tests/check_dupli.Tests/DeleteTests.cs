@@ -7,11 +7,6 @@ namespace check_dupli.Tests
 {
 	public class DeleteTests
 	{
-		private static Control Find(Form frm, string sName)
-		{
-			return frm.Controls.Find(sName, true)[0];
-		}
-
 		[Fact]
 		public void Compare_selection_deletes_the_selected_file_and_its_row()
 		{
@@ -27,12 +22,12 @@ namespace check_dupli.Tests
 				main.SearchDuplicates(sFolder);
 				Ui.Drive(() => Ui.Click(main, "mnuCompareSelection"), frm =>
 				{
-					ListView lv = (ListView)Find(frm, "listView1");
+					ListView lv = (ListView)Ui.Find(frm, "listView1");
 					lv.Items[0].Selected = true;
 					sDeleted = lv.Items[0].Text;
-					((Button)Find(frm, "btnDelete")).PerformClick();
+					((Button)Ui.Find(frm, "btnDelete")).PerformClick();
 					iRows = lv.Items.Count;
-					sStatus = ((StatusStrip)Find(frm, "statusStrip1")).Items[0].Text;
+					sStatus = ((StatusStrip)Ui.Find(frm, "statusStrip1")).Items[0].Text;
 				});
 			}
 
@@ -47,25 +42,19 @@ namespace check_dupli.Tests
 			string sFolder = Ui.TempFolder();
 			File.WriteAllText(sFolder + "/a.txt", "a");
 			File.WriteAllText(sFolder + "/b.txt", "b");
-			// The two files as the window keeps them from an earlier choice.
-			using (frmCompare frmChoice = new frmCompare())
-			{
-				frmChoice.s_FileSource = sFolder + "/a.txt";
-				frmChoice.s_FileTarget = sFolder + "/b.txt";
-				frmChoice.UpdateIniFile();
-			}
+			Ui.ChooseFiles(sFolder + "/a.txt", sFolder + "/b.txt");
 			string sNameA = null, sLengthA = null, sNameB = null;
 
 			using (frmMain main = Ui.Main())
 			{
 				Ui.Drive(() => Ui.Click(main, "mnuCompare"), frm =>
 				{
-					((Button)Find(frm, "btnDeleteA")).PerformClick();
-					sNameA = Find(frm, "txtNomA").Text;
-					sLengthA = Find(frm, "txtLongA").Text;
-					sNameB = Find(frm, "txtNomB").Text;
+					((Button)Ui.Find(frm, "btnDeleteA")).PerformClick();
+					sNameA = Ui.Find(frm, "txtNomA").Text;
+					sLengthA = Ui.Find(frm, "txtLongA").Text;
+					sNameB = Ui.Find(frm, "txtNomB").Text;
 
-					TextBox txtNomB = (TextBox)Find(frm, "txtNomB");
+					TextBox txtNomB = (TextBox)Ui.Find(frm, "txtNomB");
 					txtNomB.ContextMenuStrip.Show(txtNomB, Point.Empty);
 					txtNomB.ContextMenuStrip.Items["toolStripMenuDelete"].PerformClick();
 				});

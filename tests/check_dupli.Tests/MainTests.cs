@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -76,6 +77,22 @@ namespace check_dupli.Tests
 
 				Assert.Equal("<other/>", File.ReadAllText(Ui.Settings + "other.xml"));
 			}
+		}
+
+		[Fact]
+		public void Register_refuses_a_pasted_code_too_short_to_hold_the_registration()
+		{
+			List<string> messages = null;
+			using (frmMain main = Ui.Main())
+			{
+				Ui.Drive(() => Ui.Click(main, "mnuRegister"), frm =>
+				{
+					Ui.Find(frm, "txtReg").Text = "0123456789";
+					messages = Ui.Messages(((Button)Ui.Find(frm, "btn_Register")).PerformClick);
+				});
+			}
+
+			Assert.Equal(new[] { "The registration code is too short." }, messages);
 		}
 	}
 }

@@ -16,6 +16,9 @@ namespace check_dupli.Tests
 	/// </summary>
 	internal static class Ui
 	{
+		// How many Drive calls run, one inside another: only the innermost handles new windows.
+		private static int iDepth = 0;
+
 		public static void Drive(Action action, Action<Form> onOpen)
 		{
 			HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
@@ -26,9 +29,11 @@ namespace check_dupli.Tests
 				catch (Exception ex) { failure = failure ?? ex; }
 				finally { frm.Close(); }
 			};
+			int iMine = ++iDepth;
 			Timer timer = new Timer { Interval = 100 };
 			timer.Tick += (s, e) =>
 			{
+				if (iMine != iDepth) return;
 				foreach (Form frm in Application.OpenForms.Cast<Form>().ToList())
 				{
 					if (!seen.Add(frm)) continue;
@@ -40,7 +45,7 @@ namespace check_dupli.Tests
 			};
 			timer.Start();
 			try { action(); }
-			finally { timer.Dispose(); }
+			finally { timer.Dispose(); iDepth--; }
 			if (failure != null) throw new Exception("A window failed: " + failure.Message, failure);
 		}
 
@@ -72,6 +77,22 @@ namespace check_dupli.Tests
 			ToolStripItemCollection items = ((MenuStrip)frm.Controls["menuStrip1"]).Items;
 			for (int i = 0; i < path.Length - 1; i++) items = ((ToolStripMenuItem)items[path[i]]).DropDownItems;
 			items[path[path.Length - 1]].PerformClick();
+		}
+
+		/// <summary>The two files of the compare window, kept as from an earlier choice.</summary>
+		public static void ChooseFiles(string sFileA, string sFileB)
+		{
+			using (frmCompare frmChoice = new frmCompare())
+			{
+				frmChoice.s_FileSource = sFileA;
+				frmChoice.s_FileTarget = sFileB;
+				frmChoice.UpdateIniFile();
+			}
+		}
+
+		public static Control Find(Form frm, string sName)
+		{
+			return frm.Controls.Find(sName, true)[0];
 		}
 
 		public static string TempFolder()
