@@ -44,10 +44,7 @@ namespace check_dupli.Tests
 		[InlineData("same", "longer", "The two files differ in size.")]
 		public void Compare_two_files_tells_whether_their_content_is_the_same(string sContentA, string sContentB, string sMessage)
 		{
-			string sFolder = Ui.TempFolder();
-			File.WriteAllText(sFolder + "/a.txt", sContentA);
-			File.WriteAllText(sFolder + "/b.txt", sContentB);
-			Ui.ChooseFiles(sFolder + "/a.txt", sFolder + "/b.txt");
+			string sFolder = Ui.ChooseFiles(sContentA, sContentB);
 			List<string> messages = null;
 
 			using (frmMain main = Ui.Main())
@@ -64,10 +61,7 @@ namespace check_dupli.Tests
 		[Fact]
 		public void Compare_window_renames_file_A_to_the_name_typed_in_its_box()
 		{
-			string sFolder = Ui.TempFolder();
-			File.WriteAllText(sFolder + "/a.txt", "a");
-			File.WriteAllText(sFolder + "/b.txt", "b");
-			Ui.ChooseFiles(sFolder + "/a.txt", sFolder + "/b.txt");
+			string sFolder = Ui.ChooseFiles("a", "b");
 
 			using (frmMain main = Ui.Main())
 			{

@@ -39,10 +39,7 @@ namespace check_dupli.Tests
 		[Fact]
 		public void Compare_window_deletes_file_A_with_its_button_and_file_B_from_its_name_box_menu()
 		{
-			string sFolder = Ui.TempFolder();
-			File.WriteAllText(sFolder + "/a.txt", "a");
-			File.WriteAllText(sFolder + "/b.txt", "b");
-			Ui.ChooseFiles(sFolder + "/a.txt", sFolder + "/b.txt");
+			string sFolder = Ui.ChooseFiles("a", "b");
 			string sNameA = null, sLengthA = null, sNameB = null;
 
 			using (frmMain main = Ui.Main())

@@ -79,15 +79,22 @@ namespace check_dupli.Tests
 			items[path[path.Length - 1]].PerformClick();
 		}
 
-		/// <summary>The two files of the compare window, kept as from an earlier choice.</summary>
-		public static void ChooseFiles(string sFileA, string sFileB)
+		/// <summary>
+		/// A new folder with a.txt and b.txt, kept as files A and B of the compare window as from
+		/// an earlier choice.
+		/// </summary>
+		public static string ChooseFiles(string sContentA, string sContentB)
 		{
+			string sFolder = TempFolder();
+			File.WriteAllText(sFolder + "/a.txt", sContentA);
+			File.WriteAllText(sFolder + "/b.txt", sContentB);
 			using (frmCompare frmChoice = new frmCompare())
 			{
-				frmChoice.s_FileSource = sFileA;
-				frmChoice.s_FileTarget = sFileB;
+				frmChoice.s_FileSource = sFolder + "/a.txt";
+				frmChoice.s_FileTarget = sFolder + "/b.txt";
 				frmChoice.UpdateIniFile();
 			}
+			return sFolder;
 		}
 
 		public static Control Find(Form frm, string sName)
