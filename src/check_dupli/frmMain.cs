@@ -160,7 +160,7 @@ namespace check_dupli
 			// frmMain
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.ClientSize = new System.Drawing.Size(640, 480);
+			this.ClientSize = new System.Drawing.Size(800, 480);
 			this.Controls.Add(this.treeView1);
 			this.Controls.Add(this.menuStrip1);
 			this.MainMenuStrip = this.menuStrip1;

@@ -35,12 +35,14 @@ namespace check_dupli.Tests
 			File.WriteAllText(sFolder + "/one/a.txt", "a");
 			List<string> opened = new List<string>();
 			List<string> texts = new List<string>();
+			List<string> hidden = new List<string>();
 			RegistryAccess.SetStringRegistryValue("lang", sLang, true);
 			try
 			{
 				using (frmMain main = Ui.Main())
 				{
 					texts.AddRange(Texts(main));
+					foreach (ToolStripItem item in main.MainMenuStrip.Items) if (item.Placement != ToolStripItemPlacement.Main) hidden.Add(item.Text);
 					main.SearchDuplicates(sFolder);
 					foreach (string sMenu in new[] { "mnuCompare", "mnuCompareSelection", "mnuAbout", "mnuRegister" })
 					{
@@ -50,6 +52,7 @@ namespace check_dupli.Tests
 			}
 			finally { RegistryAccess.SetStringRegistryValue("lang", "en-US", true); }
 
+			Assert.Empty(hidden);
 			Assert.Equal("frmCompare: " + sCompareTitle, opened[0]);
 			Assert.Equal(new[] { "frmCompare", "frmCompareSelection", "frmAbout", "frmEula", "frmRegister" }, opened.Select(s => s.Split(':')[0]));
 			Assert.DoesNotContain("Undef", string.Join("\n", texts));
