@@ -844,10 +844,18 @@ namespace check_dupli
                 }
                 else
                 {
-                    // The property is assigned before MoveTo, so the move uses the rebuilt path.
-                    // UpdateIniFile below then saves the new name.
+                    // The file is moved before the property takes the rebuilt path, so a refused
+                    // move keeps the stored path. UpdateIniFile below then saves the new name.
+                    try
+                    {
+                        this.myFileA.MoveTo(str);
+                    }
+                    catch (Exception exception)
+                    {
+                        MessageBox.Show((exception.GetType()) + " : " + exception.Message, GetError("003"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return;
+                    }
                     this.s_FileSource = str;
-                    this.myFileA.MoveTo(this.s_FileSource);
                     this.btnRenameA.Enabled = false;
                     this.txtDossierA.Focus();
                     this.UpdateIniFile();
@@ -868,10 +876,18 @@ namespace check_dupli
                 }
                 else
                 {
-                    // Same order as for file A: store the rebuilt path, move the file, then save
+                    // Same order as for file A: move the file, store the rebuilt path, then save
                     // the settings.
+                    try
+                    {
+                        this.myFileB.MoveTo(str);
+                    }
+                    catch (Exception exception)
+                    {
+                        MessageBox.Show((exception.GetType()) + " : " + exception.Message, GetError("003"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return;
+                    }
                     this.s_FileTarget = str;
-                    this.myFileB.MoveTo(this.s_FileTarget);
                     this.btnRenameB.Enabled = false;
                     this.txtDossierB.Focus();
                     this.UpdateIniFile();

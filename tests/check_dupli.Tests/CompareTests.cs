@@ -62,16 +62,25 @@ namespace check_dupli.Tests
 		public void Compare_window_renames_file_A_to_the_name_typed_in_its_box()
 		{
 			string sFolder = Ui.ChooseFiles("a", "b");
+			List<string> messages = null;
+			string sKept = null;
 
 			using (frmMain main = Ui.Main())
 			{
 				Ui.Drive(() => Ui.Click(main, "mnuCompare"), frm =>
 				{
+					// A name that can't be had is refused, and file A stays where it was.
+					Ui.Find(frm, "txtNomA").Text = "missing/renamed.txt";
+					messages = Ui.Messages(((Button)Ui.Find(frm, "btnRenameA")).PerformClick);
+					sKept = ((frmCompare)frm).s_FileSource;
+
 					Ui.Find(frm, "txtNomA").Text = "renamed.txt";
 					((Button)Ui.Find(frm, "btnRenameA")).PerformClick();
 				});
 			}
 
+			Assert.Single(messages);
+			Assert.Equal(sFolder + "/a.txt", sKept);
 			Assert.False(File.Exists(sFolder + "/a.txt"));
 			Assert.Equal("a", File.ReadAllText(sFolder + "/renamed.txt"));
 		}
