@@ -722,11 +722,13 @@ namespace check_dupli
 
 
                 DataSet MyDataTable3 = new DataSet();
-                // ReadXml throws when the file is absent. This method does not catch that
-                // exception.
+                // Without the file, or without its dupli_ini table, bDelConfirm keeps its value
+                // and false tells that nothing was read.
+                if (!cs_public.FileExists(sFile + "dupli_ini.xml")) return false;
                 MyDataTable3.ReadXml(sFile + "dupli_ini.xml");
 
                 DataTable dtReaded3 = MyDataTable3.Tables["dupli_ini"];
+                if (dtReaded3 == null) return false;
 
                 DataRowCollection MyRow3 = dtReaded3.Rows;
 
@@ -749,7 +751,6 @@ namespace check_dupli
                     
 
                 }
-                // The method always returns true. Failures surface as exceptions instead.
                 return true;
         }
 

@@ -7,8 +7,11 @@ namespace check_dupli.Tests
 {
 	public class DeleteTests
 	{
-		[Fact]
-		public void Compare_selection_deletes_the_selected_file_and_its_row()
+		[Theory]
+		[InlineData(null)]
+		[InlineData("")]
+		[InlineData("<NewDataSet />")]
+		public void Compare_selection_deletes_the_selected_file_and_its_row(string sSettings)
 		{
 			string sFolder = Ui.TempFolder();
 			Directory.CreateDirectory(sFolder + "/one");
@@ -20,6 +23,9 @@ namespace check_dupli.Tests
 			using (frmMain main = Ui.Main())
 			{
 				main.SearchDuplicates(sFolder);
+				// The settings as shipped, gone, or without their table: the window opens all the same.
+				if (sSettings == "") File.Delete(Ui.Settings + "dupli_ini.xml");
+				else if (sSettings != null) File.WriteAllText(Ui.Settings + "dupli_ini.xml", sSettings);
 				Ui.Drive(() => Ui.Click(main, "mnuCompareSelection"), frm =>
 				{
 					ListView lv = (ListView)Ui.Find(frm, "listView1");
@@ -31,6 +37,8 @@ namespace check_dupli.Tests
 				});
 			}
 
+			// The next start copies the shipped settings again.
+			if (sSettings != null) File.Delete(Ui.Settings + "dupli_ini.xml");
 			Assert.False(File.Exists(sDeleted));
 			Assert.Equal(1, iRows);
 			Assert.Equal("Deleted : " + sDeleted, sStatus);
