@@ -74,12 +74,12 @@ namespace check_dupli
 
             if (company_name != null)
             {
-                // This opens the keys writable even though it only reads, so a read under the
-                // machine root can throw where read access alone would do.
-                RegistryKey application_key = company_name.OpenSubKey(APPLICATION_NAME, true);
+                // Read access is all a read asks for, so a user without write rights under the
+                // machine root still gets the value.
+                RegistryKey application_key = company_name.OpenSubKey(APPLICATION_NAME, false);
                 if (application_key != null)
                 {
-                    RegistryKey user_key = application_key.OpenSubKey("user", true);
+                    RegistryKey user_key = application_key.OpenSubKey("user", false);
                     if (user_key != null)
                     {
                         // Matches the name exactly, so case must agree; the cast throws if the
