@@ -30,14 +30,14 @@ namespace check_dupli
             // try, so a denied machine-wide write reports false instead of throwing.
             try
             {
-                RegistryKey software_key = keyRoot.OpenSubKey(SOFTWARE_KEY, true);
-                RegistryKey company_name = software_key.CreateSubKey(COMPANY_NAME);
+                using (RegistryKey software_key = keyRoot.OpenSubKey(SOFTWARE_KEY, true))
+                using (RegistryKey company_name = software_key.CreateSubKey(COMPANY_NAME))
                 if (company_name != null)
                 {
-                    RegistryKey application_key = company_name.CreateSubKey(APPLICATION_NAME);
+                    using (RegistryKey application_key = company_name.CreateSubKey(APPLICATION_NAME))
                     if (application_key != null)
                     {
-                        RegistryKey user_key = application_key.OpenSubKey("user", true);
+                        using (RegistryKey user_key = application_key.OpenSubKey("user", true))
                         if (user_key != null)
                         {
                             // Writing and then deleting a throwaway value proves write rights on
@@ -69,17 +69,17 @@ namespace check_dupli
                 keyRoot = Registry.LocalMachine;
             }
 
-            RegistryKey software_key = keyRoot.OpenSubKey(SOFTWARE_KEY, false);
-            RegistryKey company_name = software_key.OpenSubKey(COMPANY_NAME, false);
-
+            // Each key is closed as its block ends, the value's return included.
+            using (RegistryKey software_key = keyRoot.OpenSubKey(SOFTWARE_KEY, false))
+            using (RegistryKey company_name = software_key.OpenSubKey(COMPANY_NAME, false))
             if (company_name != null)
             {
                 // Read access is all a read asks for, so a user without write rights under the
                 // machine root still gets the value.
-                RegistryKey application_key = company_name.OpenSubKey(APPLICATION_NAME, false);
+                using (RegistryKey application_key = company_name.OpenSubKey(APPLICATION_NAME, false))
                 if (application_key != null)
                 {
-                    RegistryKey user_key = application_key.OpenSubKey("user", false);
+                    using (RegistryKey user_key = application_key.OpenSubKey("user", false))
                     if (user_key != null)
                     {
                         // Matches the name exactly, so case must agree; the cast throws if the
@@ -110,12 +110,11 @@ namespace check_dupli
                 keyRoot = Registry.LocalMachine;
             }
 
-            RegistryKey software_key = keyRoot.OpenSubKey(SOFTWARE_KEY, true);
-            RegistryKey company_name = software_key.CreateSubKey(COMPANY_NAME);
-           
+            using (RegistryKey software_key = keyRoot.OpenSubKey(SOFTWARE_KEY, true))
+            using (RegistryKey company_name = software_key.CreateSubKey(COMPANY_NAME))
             if (company_name != null)
             {
-                RegistryKey application_key = company_name.CreateSubKey(APPLICATION_NAME);
+                using (RegistryKey application_key = company_name.CreateSubKey(APPLICATION_NAME))
                 if (application_key != null)
                 {
                     RegistryKey user_key = application_key.OpenSubKey("user", true);
@@ -126,6 +125,7 @@ namespace check_dupli
                     if (user_key != null)
                     {
                         user_key.SetValue(key, stringValue);
+                        user_key.Close();
                     }
                 }
             }
