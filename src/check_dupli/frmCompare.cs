@@ -1276,9 +1276,10 @@ namespace check_dupli
             byte[] buffer2 = null;
             cs_public.ReadFileByByte(ref stream, ref buffer2);
             stream.Close();
-            // buffer2 is indexed with the length of data, relying on the size check at the top to
-            // guarantee both lengths match.
-            for (long i = 0; i < data.Length; i++)
+            // The length boxes show the sizes of the last refresh, so the lengths read now decide
+            // too: a file that changed size since then differs.
+            flag = (data.Length == buffer2.Length);
+            for (long i = 0; i < data.Length && i < buffer2.Length; i++)
             {
                 if (data[i] != buffer2[i])
                 {

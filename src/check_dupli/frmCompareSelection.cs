@@ -520,11 +520,10 @@ namespace check_dupli
                 cs_public.ReadFileByByte(ref MyFileStream, ref Buffer2);
                 MyFileStream.Close();
 
-                sameFile = true;
-                // Buffer2 is read only up to Buffer1.Length, so this loop relies on every
-                // candidate having the same size text as the chosen file. It does not stop at the
-                // first difference, so every byte is visited.
-                for (j = 0; j < Buffer1.Length; j++)
+                // The size texts date from the listing, so the lengths read now decide too. The
+                // loop does not stop at the first difference, so every byte is visited.
+                sameFile = (Buffer1.Length == Buffer2.Length);
+                for (j = 0; j < Buffer1.Length && j < Buffer2.Length; j++)
                 {
                     if (Buffer1[j] != Buffer2[j])
                     {
