@@ -697,11 +697,13 @@ namespace check_dupli
                         {
                             this.txtNomB.Text = this.s_FileTarget.Substring(num2 + 1);
                             this.txtDossierB.Text = this.s_FileTarget.Substring(0, num2 + 1);
-                            return;
+                            break;
                         }
                         num2--;
                     }
                 }
+                // As for file A, renaming stays off until the user edits the name.
+                this.btnRenameB.Enabled = false;
             }
         }
         /// <summary>
@@ -1170,7 +1172,7 @@ namespace check_dupli
 
         private void btnTarget_Click(object sender, EventArgs e)
         {
-            this.openFileDlgS.Filter = @"All (*.*)|*.*";
+            this.openFileDlgT.Filter = @"All (*.*)|*.*";
             this.openFileDlgT.InitialDirectory = cs_public.App_Path();
             this.openFileDlgT.FileName = "";
             if (this.s_FileTarget.Length > 0)
