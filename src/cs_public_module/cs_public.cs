@@ -71,6 +71,8 @@ namespace cs_public_module
             try
             {
                 myFilesInfo = myDirInfoDefault.GetFiles("*.xml");
+                // The backup subfolder is made when it is missing, so the copies have a place.
+                Directory.CreateDirectory(sDirs + "backup");
             }
             catch
             {
@@ -81,9 +83,8 @@ namespace cs_public_module
                 foreach (FileInfo file_copy in myFilesInfo)
                 {
                     sFileName = file_copy.Name;
-                    // Copy failures, including a missing backup subfolder or an existing file with
-                    // bOverwrite false, are ignored per file so the remaining files are still
-                    // tried.
+                    // Copy failures, such as an existing file with bOverwrite false, are ignored
+                    // per file so the remaining files are still tried.
                     sFilePath = sDirs + @"backup\" + sFileName;
 
                     try

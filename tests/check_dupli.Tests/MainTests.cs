@@ -39,6 +39,8 @@ namespace check_dupli.Tests
 			{
 				string sIni = Ui.Settings + "dupli_ini.xml";
 				string sSaved = File.ReadAllText(sIni);
+				// Saving makes the backup folder again when it is gone.
+				Directory.Delete(Ui.Settings + "backup", true);
 
 				Assert.StartsWith("The options have been saved in ", Ui.Messages(() => Ui.Click(main, "mnuOptions", "mnuSaveOptions")).Single());
 				Assert.Equal(sSaved, File.ReadAllText(Ui.Settings + "backup/dupli_ini.xml"));
