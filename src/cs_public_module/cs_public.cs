@@ -150,7 +150,9 @@ namespace cs_public_module
 
             }
 
-            if (myFilesInfo.Length == 0)// aucun fichier dans le répertoire
+            // If GetFiles threw above, myFilesInfo is still null: the error is shown and nothing
+            // is restored.
+            if (myFilesInfo != null && myFilesInfo.Length == 0)// aucun fichier dans le répertoire
             {
                 MessageBox.Show(GetError("028", rmErrors));
                 return;
@@ -222,8 +224,9 @@ namespace cs_public_module
             }
 
             
-            // If GetFiles threw above, myFilesInfo is still null at this test.
-            if (myFilesInfo.Length == 0)// aucun fichier dans le répertoire
+            // If GetFiles threw above, myFilesInfo is still null: the error is shown and nothing
+            // is restored.
+            if (myFilesInfo != null && myFilesInfo.Length == 0)// aucun fichier dans le répertoire
             {
                 MessageBox.Show(GetError("028",rmErrors));
                 return;
