@@ -444,10 +444,8 @@ namespace cs_public_module
 		}
 
 		/// <summary>
-		/// Keys are the folder string plus the file name, so the returned arrays come out in
-		/// ordinal key order of these paths. A duplicate key makes SortedList.Add throw. Subfolders
-		/// are passed FullName without a trailing separator, so their keys lack one between folder
-		/// and name.
+		/// Keys are the files' full paths, so no two files share one and the returned arrays come
+		/// out in the key order of these paths.
 		/// </summary>
 		private static void ListFolderRec(string sDir, bool blnSubDir, ref SortedList myList)
 
@@ -460,7 +458,7 @@ namespace cs_public_module
 			foreach (FileInfo fiTemp in fi) 
 			{	
 			
-				myList.Add(sDir + fiTemp.Name , fiTemp);
+				myList.Add(fiTemp.FullName , fiTemp);
 			}
     
 			if ( blnSubDir )
