@@ -1264,7 +1264,7 @@ namespace check_dupli
                 MessageBox.Show(GetResource("sNoSource").Replace("%1",s_FileSource), GetError("002"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
-            if (this.s_FileTarget.Length == 0)
+            if (!cs_public.FileExists(this.s_FileTarget))
             {
                 MessageBox.Show(GetResource("sNoSource").Replace("%1", s_FileTarget), GetError("002"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;

@@ -42,20 +42,25 @@ namespace check_dupli.Tests
 		[InlineData("same", "same", "The two files are identical.")]
 		[InlineData("same", "sane", "The two files differ.")]
 		[InlineData("same", "longer", "The two files differ in size.")]
+		// No content for B: it is gone from its folder after the window showed it.
+		[InlineData("same", null, "The file {0}/b.txt does not exist.")]
 		public void Compare_two_files_tells_whether_their_content_is_the_same(string sContentA, string sContentB, string sMessage)
 		{
-			string sFolder = Ui.ChooseFiles(sContentA, sContentB);
+			string sFolder = Ui.ChooseFiles(sContentA, sContentB ?? "same");
 			List<string> messages = null;
 
 			using (frmMain main = Ui.Main())
 			{
 				Ui.Drive(() => Ui.Click(main, "mnuCompare"), frm =>
 				{
+					if (sContentB == null) File.Delete(sFolder + "/b.txt");
 					messages = Ui.Messages(((Button)Ui.Find(frm, "btnCompare")).PerformClick);
 				});
 			}
+			// B back in place, as the compare window of a later test finds it saved.
+			if (sContentB == null) File.WriteAllText(sFolder + "/b.txt", "same");
 
-			Assert.Equal(new[] { sMessage }, messages);
+			Assert.Equal(new[] { string.Format(sMessage, sFolder) }, messages);
 		}
 
 		[Fact]
