@@ -13,7 +13,7 @@ using System.Xml.Xsl;
 namespace check_dupli
 {
 	/// <summary>
-	/// Description rÃ©sumÃ©e de frmAbout.
+	/// Description résumée de frmAbout.
 	/// </summary>
 	public class frmAbout : System.Windows.Forms.Form
 	{
@@ -65,10 +65,10 @@ namespace check_dupli
 			base.Dispose( disposing );
 		}
 
-		#region Code gÃ©nÃ©rÃ© par le Concepteur Windows Form
+		#region Code généré par le Concepteur Windows Form
 		/// <summary>
-		/// MÃ©thode requise pour la prise en charge du concepteur - ne pas modifier
-		/// le contenu de cette mÃ©thode avec l'Ã©diteur de code.
+		/// Méthode requise pour la prise en charge du concepteur - ne pas modifier
+		/// le contenu de cette méthode avec l'éditeur de code.
 		/// </summary>
 		private void InitializeComponent()
 		{
@@ -475,7 +475,7 @@ namespace check_dupli
 			// value is the licence length in days.
 			nb_days=int.Parse(frm.s_limit);
 			// si different de 0 alors limite
-			//si egal a 0 alors illimitÃ©
+			//si egal a 0 alors illimité
 			if (nb_days!=0) { 
 				if (frm.s_date!="")
 				{
