@@ -642,7 +642,7 @@ namespace check_dupli
             set
             {
                 this._s_FileSource = value;
-                int num2 = 0;
+                int iPos = 0;
                 this.txtNomA.Text = "";
                 this.txtDossierA.Text = "";
                 // The path is split at its last backslash: "C:\dir\a.txt" gives name "a.txt" and
@@ -651,18 +651,17 @@ namespace check_dupli
                 // empty.
                 if (this.s_FileSource.Length > 0)
                 {
-                    string str = this.s_FileSource;
-                    char[] chArray = str.ToCharArray();
-                    num2 = chArray.Length - 1;
-                    while (num2 >= 0)
+                    char[] chArray = this.s_FileSource.ToCharArray();
+                    iPos = chArray.Length - 1;
+                    while (iPos >= 0)
                     {
-                        if (chArray[num2] == '\\')
+                        if (chArray[iPos] == '\\')
                         {
-                            this.txtNomA.Text = this.s_FileSource.Substring(num2 + 1);
-                            this.txtDossierA.Text = this.s_FileSource.Substring(0, num2 + 1);
+                            this.txtNomA.Text = this.s_FileSource.Substring(iPos + 1);
+                            this.txtDossierA.Text = this.s_FileSource.Substring(0, iPos + 1);
                             break;
                         }
-                        num2--;
+                        iPos--;
                     }
                 }
                 // Filling txtNomA above raises TextChanged, which turns renaming on. Turning it
@@ -681,25 +680,24 @@ namespace check_dupli
             set
             {
                 this._s_FileTarget = value;
-                int num2 = 0;
+                int iPos = 0;
                 this.txtNomB.Text = "";
                 this.txtDossierB.Text = "";
                 // Same split as for file A: the text after the last backslash goes to the name
                 // box, and the rest, backslash included, goes to the folder box.
                 if (this.s_FileTarget.Length > 0)
                 {
-                    string str = this.s_FileTarget;
-                    char[] chArray = str.ToCharArray();
-                    num2 = chArray.Length - 1;
-                    while (num2 >= 0)
+                    char[] chArray = this.s_FileTarget.ToCharArray();
+                    iPos = chArray.Length - 1;
+                    while (iPos >= 0)
                     {
-                        if (chArray[num2] == '\\')
+                        if (chArray[iPos] == '\\')
                         {
-                            this.txtNomB.Text = this.s_FileTarget.Substring(num2 + 1);
-                            this.txtDossierB.Text = this.s_FileTarget.Substring(0, num2 + 1);
+                            this.txtNomB.Text = this.s_FileTarget.Substring(iPos + 1);
+                            this.txtDossierB.Text = this.s_FileTarget.Substring(0, iPos + 1);
                             break;
                         }
-                        num2--;
+                        iPos--;
                     }
                 }
                 // As for file A, renaming stays off until the user edits the name.
@@ -793,10 +791,10 @@ namespace check_dupli
                 // The full path is lowercased before it is passed to Run and shown in the status
                 // bar.
                 string command = this.myFileA.FullName.ToLower();
-                CommandObj obj2 = new CommandObj();
+                CommandObj objCommand = new CommandObj();
                 try
                 {
-                    obj2.Run(command);
+                    objCommand.Run(command);
                     statusStrip1.Items.Clear();
                     statusStrip1.Items.Add(GetResource("sLaunched") + command);
                 }
@@ -814,10 +812,10 @@ namespace check_dupli
             if (this.myFileB != null)
             {
                 string command = this.myFileB.FullName.ToLower();
-                CommandObj obj2 = new CommandObj();
+                CommandObj objCommand = new CommandObj();
                 try
                 {
-                    obj2.Run(command);
+                    objCommand.Run(command);
                     statusStrip1.Items.Clear();
                     statusStrip1.Items.Add(GetResource("sLaunched") + command);
                 }
@@ -912,7 +910,6 @@ namespace check_dupli
         {
             if (this.myFileA != null)
             {
-                Microsoft.VisualBasic.Devices.Computer computer = new Microsoft.VisualBasic.Devices.Computer();
                 try
                 {
                     // With bDelConfirm set, the shell asks for confirmation; otherwise only errors
@@ -936,9 +933,7 @@ namespace check_dupli
                 }
                 catch (Exception exception)
                 {
-                    {
-                        MessageBox.Show((exception.GetType()) + " : " + exception.Message, GetError("003"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    }
+                    MessageBox.Show((exception.GetType()) + " : " + exception.Message, GetError("003"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
             }
         }
@@ -946,7 +941,6 @@ namespace check_dupli
         {
             if (this.myFileB != null)
             {
-                Microsoft.VisualBasic.Devices.Computer computer = new Microsoft.VisualBasic.Devices.Computer();
                 try
                 {
                     // Same rules as for file A: confirmation depends on bDelConfirm, the file goes
@@ -964,9 +958,7 @@ namespace check_dupli
                 }
                 catch (Exception exception)
                 {
-                    {
-                        MessageBox.Show((exception.GetType()) + " : " + exception.Message, GetError("003"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    }
+                    MessageBox.Show((exception.GetType()) + " : " + exception.Message, GetError("003"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
             }
         }
@@ -1038,9 +1030,7 @@ namespace check_dupli
                 }
                 catch (Exception exception)
                 {
-                    {
-                        MessageBox.Show((exception.GetType()) + " : " + exception.Message, GetError("003"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    }
+                    MessageBox.Show((exception.GetType()) + " : " + exception.Message, GetError("003"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 // Writing txtNomA.Text above raised TextChanged, so the rename button is turned
                 // off again once the refresh ends.
@@ -1080,24 +1070,22 @@ namespace check_dupli
                 }
                 catch (Exception exception)
                 {
-                    {
-                        MessageBox.Show((exception.GetType()) + " : " + exception.Message, GetError("003"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    }
+                    MessageBox.Show((exception.GetType()) + " : " + exception.Message, GetError("003"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 this.btnRenameB.Enabled = false;
             }
         }
         private void StringToByteArray(string theString, ref byte[] data, int offset)
         {
-            int num2 = 0;
+            int iIndex = 0;
             for (int i = 0; i < theString.Length; i++)
             {
                 // Each char takes two bytes, low byte first: "AB" at offset 4 writes 0x41, 0x00,
                 // 0x42, 0x00 into data[4] to data[7]. data must hold at least offset + 2 × length
                 // bytes, or the index throws.
-                num2 = (i * 2) + offset;
-                data[num2] = (byte)(theString[i] & 0xff);
-                data[num2 + 1] = (byte)((theString[i] & 0xff00) >> 8);
+                iIndex = (i * 2) + offset;
+                data[iIndex] = (byte)(theString[i] & 0xff);
+                data[iIndex + 1] = (byte)((theString[i] & 0xff00) >> 8);
             }
         }
 
@@ -1126,7 +1114,7 @@ namespace check_dupli
                         this.s_FileTarget = (string)row["value"];
                         break;
                     case "Remember_File":
-                        this.bFile = ((string)row["value"] == Convert.ToString(1));
+                        this.bFile = ((string)row["value"] == "1");
                         break;
                 }
             }
@@ -1154,7 +1142,7 @@ namespace check_dupli
                         row["value"] = this.s_FileTarget;
                         break;
                     case "Remember_File":
-                        if ((string)row["value"] == Convert.ToString(1))
+                        if ((string)row["value"] == "1")
                         {
                             this.bFile = true;
                         }
@@ -1257,7 +1245,7 @@ namespace check_dupli
                 MessageBox.Show(GetResource("sDifferent"), GetError("002"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }             
-            bool flag = true;
+            bool bSame = true;
             if (!cs_public.FileExists(this.s_FileSource))
             {
                 // sNoSource is a message template whose "%1" is replaced by the path in question.
@@ -1270,25 +1258,25 @@ namespace check_dupli
                 return;
             }
             FileStream stream = cs_public.CreateOpenFileRead(this.s_FileSource);
-            byte[] data = null;
-            cs_public.ReadFileByByte(ref stream, ref data);
+            byte[] bytesA = null;
+            cs_public.ReadFileByByte(ref stream, ref bytesA);
             // Each stream is closed right after it is read, before the next file is opened.
             stream.Close();
             stream = cs_public.CreateOpenFileRead(this.s_FileTarget);
-            byte[] buffer2 = null;
-            cs_public.ReadFileByByte(ref stream, ref buffer2);
+            byte[] bytesB = null;
+            cs_public.ReadFileByByte(ref stream, ref bytesB);
             stream.Close();
             // The length boxes show the sizes of the last refresh, so the lengths read now decide
             // too: a file that changed size since then differs.
-            flag = (data.Length == buffer2.Length);
-            for (long i = 0; i < data.Length && i < buffer2.Length; i++)
+            bSame = (bytesA.Length == bytesB.Length);
+            for (long i = 0; i < bytesA.Length && i < bytesB.Length; i++)
             {
-                if (data[i] != buffer2[i])
+                if (bytesA[i] != bytesB[i])
                 {
-                    flag = false;
+                    bSame = false;
                 }
             }
-            if (flag)
+            if (bSame)
             {
                 MessageBox.Show(GetResource("sSuccess"), GetError("002"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
@@ -1311,7 +1299,7 @@ namespace check_dupli
             retVal = rmErrors.GetString(strString);
             // Concatenating with an empty string turns a null result into "", so both a missing
             // key and an empty value come back as "Undef".
-            if (string.Concat(retVal, "") == "")
+            if (retVal + "" == "")
             {
                 retVal = "Undef";
             }
@@ -1322,7 +1310,7 @@ namespace check_dupli
             string retVal = "";
             // rmStrings exists only after SetResource has run, so this must not be called earlier.
             retVal = rmStrings.GetString(strString);
-            if (string.Concat(retVal, "") == "")
+            if (retVal + "" == "")
             {
                 retVal = "Undef";
             }
@@ -1401,7 +1389,7 @@ namespace check_dupli
                switch ((string)row["description"])
                {
                     case "DelConfirm":
-                        if ((string)row["value"] == Convert.ToString(1))
+                        if ((string)row["value"] == "1")
                         {
                             this.bDelConfirm = true;
                         }
