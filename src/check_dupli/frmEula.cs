@@ -37,7 +37,6 @@ namespace check_dupli
 			{
 				case "fr-FR":
 					rmStrings = new System.Resources.ResourceManager("check_dupli.doc_FR", System.Reflection.Assembly.GetAssembly(typeof(frmEula)));
-					rmStrings = new System.Resources.ResourceManager("check_dupli.doc_FR", System.Reflection.Assembly.GetAssembly(typeof(frmEula)));
 					rmErrors = new System.Resources.ResourceManager("check_dupli.error_FR", System.Reflection.Assembly.GetAssembly(typeof(frmEula)));
 					break;
 				case "es-ES":
