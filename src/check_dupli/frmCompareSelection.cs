@@ -190,8 +190,8 @@ namespace check_dupli
 			this.Name = "frmCompareSelection";
 			this.helpProvider1.SetShowHelp(this, true);
 			this.Text = "frmCompareBinary";
-			this.Load += new System.EventHandler(this.frmCompareBinary_Load);
-			this.Resize += new System.EventHandler(this.frmCompareBinary_Resize);
+			this.Load += new System.EventHandler(this.frmCompareSelection_Load);
+			this.Resize += new System.EventHandler(this.frmCompareSelection_Resize);
 			this.contextMenuStrip1.ResumeLayout(false);
 			this.ResumeLayout(false);
 			this.PerformLayout();
@@ -218,7 +218,7 @@ namespace check_dupli
             this.listView1.Width = this.Width - 30;
         }
 
-		private void frmCompareBinary_Resize(object sender, System.EventArgs e)
+		private void frmCompareSelection_Resize(object sender, System.EventArgs e)
         {
             FormResize();
         }
@@ -229,8 +229,6 @@ namespace check_dupli
         /// </summary>
         private void DeleteFile()
         {
-            Microsoft.VisualBasic.Devices.Computer  MyComputer = new Microsoft.VisualBasic.Devices.Computer();
-
             if (this.listView1.SelectedItems.Count==0)
             {
                 MessageBox.Show(GetResource("sSelectItem"), GetError("002"), MessageBoxButtons.OK , MessageBoxIcon.Exclamation);
@@ -312,7 +310,7 @@ namespace check_dupli
             this.listView1.Sort();
 		}
 		
-		private void frmCompareBinary_Load(object sender, System.EventArgs e)
+		private void frmCompareSelection_Load(object sender, System.EventArgs e)
 		{
                
             // This sets bDelConfirm before any delete can run. A missing DelConfirm row leaves it
@@ -720,18 +718,18 @@ namespace check_dupli
                 sFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Checkdupli\\";
 
 
-                DataSet MyDataTable3 = new DataSet();
+                DataSet MyDataSet = new DataSet();
                 // Without the file, or without its dupli_ini table, bDelConfirm keeps its value
                 // and false tells that nothing was read.
                 if (!cs_public.FileExists(sFile + "dupli_ini.xml")) return false;
-                MyDataTable3.ReadXml(sFile + "dupli_ini.xml");
+                MyDataSet.ReadXml(sFile + "dupli_ini.xml");
 
-                DataTable dtReaded3 = MyDataTable3.Tables["dupli_ini"];
-                if (dtReaded3 == null) return false;
+                DataTable dtReaded = MyDataSet.Tables["dupli_ini"];
+                if (dtReaded == null) return false;
 
-                DataRowCollection MyRow3 = dtReaded3.Rows;
+                DataRowCollection MyRows = dtReaded.Rows;
 
-                foreach (DataRow r in MyRow3)
+                foreach (DataRow r in MyRows)
                 {
                     string description = (string)r["description"];
 
