@@ -510,7 +510,7 @@ namespace cs_public_module
         {
             // Ticks are 100 ns, so 10,000,000 ticks make one second. The division is on longs, so
             // the fraction is cut off before the result is widened to double; 2.9 s gives 2.
-            double Difference = (dateAfter.Ticks - dateBefore.Ticks) / (10000000);
+            double Difference = (dateAfter.Ticks - dateBefore.Ticks) / TimeSpan.TicksPerSecond;
 
             return Difference;
         }
@@ -518,7 +518,7 @@ namespace cs_public_module
 
         public static int DateDiff_H(DateTime dateBefore, DateTime dateAfter)
         {
-            long Difference = (dateAfter.Ticks - dateBefore.Ticks) / (10000000);
+            long Difference = (dateAfter.Ticks - dateBefore.Ticks) / TimeSpan.TicksPerSecond;
 
 
             // Integer division again truncates: 7199 s gives 1 hour. A negative span (after
@@ -746,7 +746,7 @@ namespace cs_public_module
 			{
 				// Each char keeps only its low byte, so code points above 255 lose their high byte
 				// before the 1252 decode.
-				bytes[i] = (byte)((int)theString[i] & 0xFF);
+				bytes[i] = (byte)(theString[i] & 0xFF);
 			}
 			return bytes;
 		}
@@ -759,9 +759,9 @@ namespace cs_public_module
 				// index for the byte array
 				newindex = i*2+offset;
 				// Low byte
-				data[newindex] = (byte)((int)theString[i] & 0xff);
+				data[newindex] = (byte)(theString[i] & 0xff);
 				// High byte
-				data[newindex+1] = (byte)(((int)theString[i] & 0xFF00) >> 8);
+				data[newindex+1] = (byte)((theString[i] & 0xFF00) >> 8);
 			}
 		}
 
