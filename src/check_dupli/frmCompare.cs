@@ -1224,7 +1224,6 @@ namespace check_dupli
                 MessageBox.Show(GetResource("sDifferent"), GetError("002"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }             
-            bool bSame = true;
             if (!cs_public.FileExists(this.s_FileSource))
             {
                 // sNoSource is a message template whose "%1" is replaced by the path in question.
@@ -1247,7 +1246,7 @@ namespace check_dupli
             stream.Close();
             // The length boxes show the sizes of the last refresh, so the lengths read now decide
             // too: a file that changed size since then differs.
-            bSame = (bytesA.Length == bytesB.Length);
+            bool bSame = (bytesA.Length == bytesB.Length);
             for (long i = 0; i < bytesA.Length && i < bytesB.Length; i++)
             {
                 if (bytesA[i] != bytesB[i])
